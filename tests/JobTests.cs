@@ -39,9 +39,9 @@ namespace IPRelay.Tests
             if (target != null) target.Stop();
         }
 
-        private T Find<T>(string name) where T : Control
+        private T Find<T>(string name, Form on = null) where T : Control
         {
-            return (T)form.Controls.Find(name, true).Single();
+            return (T)(on ?? form).Controls.Find(name, true).Single();
         }
 
         private TextBox Left { get { return Find<TextBox>("tbFromData"); } }
@@ -254,11 +254,11 @@ namespace IPRelay.Tests
             using (var next = new global::IPRelay.IPRelay())
             {
                 next.Show();
-                Assert.Equal("localhost", next.Controls.Find("tbFromServer", true)[0].Text);
-                Assert.Equal(fromPort, next.Controls.Find("tbFromPort", true)[0].Text);
-                Assert.Equal("localhost", next.Controls.Find("tbToServer", true)[0].Text);
-                Assert.Equal(toPort, next.Controls.Find("tbToPort", true)[0].Text);
-                Assert.Equal(trace, ((CheckBox)next.Controls.Find("cbTrace", true)[0]).Checked);
+                Assert.Equal("localhost", Find<TextBox>("tbFromServer", next).Text);
+                Assert.Equal(fromPort, Find<TextBox>("tbFromPort", next).Text);
+                Assert.Equal("localhost", Find<TextBox>("tbToServer", next).Text);
+                Assert.Equal(toPort, Find<TextBox>("tbToPort", next).Text);
+                Assert.Equal(trace, Find<CheckBox>("cbTrace", next).Checked);
             }
         }
     }
