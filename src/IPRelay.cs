@@ -48,7 +48,14 @@ namespace IPRelay
 
         private void StartRelay(object client_sock)
         {
-            relaysList.Add(new Relay(Properties.Settings.Default.ToServer, Properties.Settings.Default.ToPort, client_sock as Socket, this));
+            Relay relay = new Relay(Properties.Settings.Default.ToServer, Properties.Settings.Default.ToPort, client_sock as Socket, this);
+            // The list is shared with Stop on the UI thread and with relays that end on their own.
+            lock (relaysList) relaysList.Add(relay);
+        }
+
+        public void RemoveRelay(Relay relay)
+        {
+            lock (relaysList) relaysList.Remove(relay);
         }
 
         private void ListenService()
@@ -86,11 +93,14 @@ namespace IPRelay
                 this.ClientTcpListener.Stop();
                 this.ClientTcpListener = null;
             }
-            foreach (Relay iter in relaysList)
+            lock (relaysList)
             {
-                iter.Dispose();
+                foreach (Relay iter in relaysList)
+                {
+                    iter.Dispose();
+                }
+                relaysList.Clear();
             }
-            relaysList.Clear();
         }
         void Start()
         {
@@ -163,6 +173,9 @@ namespace IPRelay
     public class Relay
     {
         private System.Net.Sockets.TcpClient serverTcpClient = null;
+        private Socket clientSocket = null;
+        private int openDirections = 2;
+        private volatile bool disposed = false;
         private Thread clientThread = null;
         private Thread serverThread = null;
         IPRelay iprParent;
@@ -173,6 +186,7 @@ namespace IPRelay
             try
             {
                 iprParent = parent;
+                clientSocket = clientSock;
                 clientThread = new Thread(new ParameterizedThreadStart(StartReceive));
                 serverThread = new Thread(new ParameterizedThreadStart(StartReceive));
 
@@ -185,6 +199,7 @@ namespace IPRelay
             }
             catch (Exception ex)
             {
+                clientSock.Close();
                 iprParent.AddText(ex.ToString(), iprParent.ToData);
             }
 }
@@ -193,6 +208,10 @@ namespace IPRelay
         {
             if (clientThread != null) clientThread.Abort();
             if (serverThread != null) serverThread.Abort();
+            disposed = true;
+            // Closing both sockets ends the connections that are still open.
+            if (clientSocket != null) clientSocket.Close();
+            if (serverTcpClient != null) serverTcpClient.Close();
         }
 
         private void StartReceive(object obj)
@@ -226,7 +245,8 @@ namespace IPRelay
                     bytesRead = handler.EndReceive(ar);
                 }
                 // A zero-byte read means the peer closed its side, so no further receive is armed
-                // for this direction.
+                // for this direction, and the close is passed on to the other peer. Once both
+                // sides are closed, the relay ends.
                 if (bytesRead > 0)
                 {
                     // The send must finish before the next receive is armed at the line below,
@@ -234,7 +254,18 @@ namespace IPRelay
                     SendDataToServer(tobj, bytesRead);
                     handler.BeginReceive(tobj.buffer, 0, tobj.BufferSize, 0, new AsyncCallback(ReceiveCallback), tobj);
                 }
+                else
+                {
+                    tobj.serverSocket.Shutdown(SocketShutdown.Send);
+                    if (Interlocked.Decrement(ref openDirections) == 0)
+                    {
+                        Dispose();
+                        iprParent.RemoveRelay(this);
+                    }
+                }
             }
+            // Dispose closed the socket under a pending receive: no error to show.
+            catch (Exception) when (disposed) {}
             catch (Exception ex)
             {
                 iprParent.AddText(ex.ToString(), iprParent.ToData);

@@ -56,7 +56,8 @@ namespace IPRelay.Tests
             return port;
         }
 
-        // A TCP server that answers every chunk it receives with the same text upper-cased.
+        // A TCP server that answers every chunk it receives with the same text upper-cased, and
+        // closes the connection when the other side closes its own.
         private int StartTarget(int port = 0)
         {
             target = new TcpListener(IPAddress.Loopback, port);
@@ -77,6 +78,7 @@ namespace IPRelay.Tests
                             {
                                 sock.Send(Encoding.ASCII.GetBytes(Encoding.ASCII.GetString(buffer, 0, n).ToUpperInvariant()));
                             }
+                            sock.Close();
                         }) { IsBackground = true }.Start();
                     }
                 }
@@ -140,6 +142,13 @@ namespace IPRelay.Tests
             return received.ToString();
         }
 
+        // What the relay sends next; 0 when it has closed the connection.
+        private static int Receive(Socket sock)
+        {
+            sock.ReceiveTimeout = 5000;
+            return sock.Receive(new byte[1]);
+        }
+
         [Fact]
         public void StartOpensTheWindowWithVersionAndBuildDateInItsTitle()
         {
@@ -171,6 +180,10 @@ namespace IPRelay.Tests
                 string large = new string('x', 2500);
                 Assert.Equal(large.ToUpperInvariant(), Exchange(first, large));
                 Assert.Equal("SECOND", Exchange(second, "second"));
+
+                // Closing one side reaches the target, and the target's close comes back.
+                first.Shutdown(SocketShutdown.Send);
+                Assert.Equal(0, Receive(first));
             }
         }
 
@@ -205,10 +218,15 @@ namespace IPRelay.Tests
             var button = Find<Button>("buStart");
             int port = StartRelay(StartTarget(), false);
             Assert.Equal("&Stop", button.Text);
-            Connect(port).Close();
+            Socket open = Connect(port);
+            Assert.Equal("OPEN", Exchange(open, "open"));
 
+            // Stop also ends the connections that are still open, without an error.
             button.PerformClick();
             Assert.Equal("&Start", button.Text);
+            Assert.Equal(0, Receive(open));
+            WaitFor(() => false, 0.5);
+            Assert.Equal("", Right.Text);
             Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", port));
 
             button.PerformClick();
