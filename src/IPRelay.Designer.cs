@@ -193,7 +193,7 @@ namespace IPRelay {
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "IPRelay";
             this.Text = "IPRelay";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.IPRrlay_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.IPRelay_FormClosing);
             this.gbListen.ResumeLayout(false);
             this.gbListen.PerformLayout();
             this.gbForward.ResumeLayout(false);

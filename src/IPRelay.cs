@@ -24,7 +24,7 @@ namespace IPRelay
     {
         private TcpListener ClientTcpListener;
         private volatile bool Stopping;
-        private Thread listeningThred;
+        private Thread listeningThread;
         private System.Collections.Generic.List<Relay> relaysList = new System.Collections.Generic.List<Relay>();
 
         public bool TraceChecked { get { return this.cbTrace.Checked; } }
@@ -104,8 +104,8 @@ namespace IPRelay
         }
         void Start()
         {
-            listeningThred = new Thread(this.ListenService);
-            listeningThred.Start();
+            listeningThread = new Thread(this.ListenService);
+            listeningThread.Start();
         }
         private void buStart_Click(object sender, EventArgs e)
         {
@@ -162,7 +162,7 @@ namespace IPRelay
             }
         }
 
-        private void IPRrlay_FormClosing(object sender, FormClosingEventArgs e)
+        private void IPRelay_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Settings are saved before the relays are torn down, so the bound addresses, ports
             // and trace flag persist even if stopping throws.
