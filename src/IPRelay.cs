@@ -292,7 +292,7 @@ namespace IPRelay
             {
                 lock (state)
                 {
-                    if ((state.serverSocket != null) && (state.serverSocket.Connected == true) && state.serverSocket.Connected)
+                    if ((state.serverSocket != null) && (state.serverSocket.Connected == true))
                     {
                         // The blocking Send keeps the buffer untouched until the call returns.
                         state.serverSocket.Send(state.buffer, size, SocketFlags.None);
